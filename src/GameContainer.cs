@@ -1,7 +1,4 @@
-using CnControls;
-using Data;
 using UnityEngine;
-using UnityEngine.Purchasing.Security;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -11,4 +8,18 @@ public partial class GameContainer : MonoBehaviour
 	/// Private without SerializeField, so Unity neither serializes nor shows it in the Inspector.
 	/// </summary>
 	private GameData gameData;
+
+	/// <summary>
+	/// Fills gameList from the text files in Resources/Juegos, one per game; the key is the file name.
+	/// </summary>
+	public void CreateGameList()
+	{
+		gameData = GetComponent<GameData>();
+		foreach (TextAsset archivo in Resources.LoadAll<TextAsset>("Juegos"))
+		{
+			// Una línea por etiqueta, sin '\r' ni líneas en blanco
+			string[] lineas = System.Array.FindAll(archivo.text.Replace("\r", "").Split('\n'), l => l.Trim().Length > 0);
+			gameList.Add(archivo.name, new GameInfo(lineas, gameData));
+		}
+	}
 }

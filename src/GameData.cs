@@ -153,13 +153,11 @@ public class GameData : MonoBehaviour
         // in the Inspector is discarded. Each language loader writes one title per entry here, so
         // this list must be no longer than the title array for the current mode.
         titulosPack = gameController.textoPack;
-        // Must run before CargarIdiomaAlInicio, because every language loader writes into
-        // unlockTextCandado and would fail on a null array. It reads cantidadDePacks, which is
-        // only assigned on the next line, so at this point the field still holds its default of
-        // zero and the array is created empty.
-        CargarUnlockTextoCandado();
-
         cantidadDePacks = gameController.cantidadDePacks;
+        // Must run before CargarIdiomaAlInicio, because every language loader writes into
+        // unlockTextCandado and would fail on a null array. It reads cantidadDePacks, assigned
+        // just above, so the array holds one Text per pack.
+        CargarUnlockTextoCandado();
 
         // Runs in Awake so texts are in place before any other script's Start reads the string
         // fields such as pistasString or the notification texts.

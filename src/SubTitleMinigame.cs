@@ -170,7 +170,7 @@ public class SubTitleMinigame : MonoBehaviour
         listaLetras.RemoveAt(piezaSeleccionada);
 
         StopCoroutine("AnimBasura");
-        StartCoroutine("AnimBasura", piezaSeleccionada);
+        StartCoroutine("AnimBasura");
     }
 
     void DuplicarPieza()
