@@ -92,6 +92,7 @@ public static class Escenas
             Letra(palabra[i].ToString(), letras.transform).transform.position = new Vector3(-1.5f + i, 3f, 0f);
         letras.prefabLetra = Motor.ComoPrefab(Letra("?", null));
         letras.listaColores = new[] { new Color(1f, 0.8f, 0.13f), new Color(0.4f, 0.76f, 0.37f) };
+        letras.spawnBounceAnimCurve = new AnimationCurve();
         letras.botonBasura = Hijo("BotonBasura", null, false).transform as RectTransform;
         letras.botonBasura.position = new Vector3(0f, -4f, 0f);
         letras.popUpsAbiertos = new[] { codigo.panelCodigo, Hijo("PanelTienda", null, false) };

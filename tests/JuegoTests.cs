@@ -203,6 +203,10 @@ public class LetrasTests : Prueba
         Assert.Equal(5, letras.childCount);
         Assert.Equal(1, letras.GetChild(4).GetComponent<Text>().text.Length);
         Assert.Equal(1, Registrado("AudioSource.Play: pistaPopUpSFX"));
+        Programa.Comando("wait 1.5");
+        Assert.Equal(0, Registrado("EXCEPTION"));
+        Assert.Equal(5, letras.childCount);
+        Assert.All(letras.Cast<Transform>(), letra => Assert.Equal(Vector3.one, letra.localScale));
 
         Programa.Comando("click SecretCode.AbrirPanelCodigo");
         var q = GameObject.Find("LetraQ").transform.position;
