@@ -2,6 +2,7 @@ using System.IO;
 using System.Net.Sockets;
 using System.Net.Security;
 using System.Text;
+using System.Threading.Tasks;
 using System.Collections;
 
 using UnityEngine;
@@ -23,6 +24,7 @@ public class TwitchChat : MonoBehaviour {
     TcpClient twitchClient;
     StreamReader reader;
     StreamWriter writer;
+    Task<string> lineaChat; //La línea del chat que se está leyendo
 
     [Header("Chat")]
     public Text chatBox;
@@ -100,10 +102,12 @@ public class TwitchChat : MonoBehaviour {
     }
 
     /// <summary>
-    /// Posts the how-to-play text 30 s after start and every 300 s after that.
+    /// Posts the how-to-play text 30 s after start, or once the login is verified if that comes
+    /// later, and every 300 s after that.
     /// </summary>
     IEnumerator SendPong() {
         yield return new WaitForSeconds(30f);
+        while (!connectionVerified) { yield return null; }
         while (true) {
             WriteInChat("How to play: When the yellow bar has been filled, type !A or any other letter to reveal it. You can also answer the whole game !Answer for half of points!");
             yield return new WaitForSeconds(300f);
@@ -111,11 +115,13 @@ public class TwitchChat : MonoBehaviour {
     }
 
     private void Connect() {
+        if (twitchClient != null) { twitchClient.Close(); }
         twitchClient = new TcpClient("irc.twitch.tv", 6697);
         SslStream sslStream = new SslStream(twitchClient.GetStream());
         sslStream.AuthenticateAsClient("irc.twitch.tv");
         reader = new StreamReader(sslStream);
         writer = new StreamWriter(sslStream);
+        lineaChat = null;
 
         writer.AutoFlush = true;
 
@@ -146,6 +152,7 @@ public class TwitchChat : MonoBehaviour {
                     mensajeWrongDatos.SetActive(true);
                     // Clearing the permission and the client stops Update from retrying with the
                     // same data.
+                    twitchClient.Close();
                     twitchClient = null;
                 }
 
@@ -173,10 +180,17 @@ public class TwitchChat : MonoBehaviour {
 
     private void ReadChat(){
 
-        // Reads at most one line per frame.
-        if (connectionVerified && twitchClient.Available > 0) {
+        // Reads at most one line per frame. The line is read in the background, so a line that the
+        // reader or the TLS stream already holds is read too, though the socket shows no bytes.
+        if (connectionVerified && lineaChat == null) { lineaChat = reader.ReadLineAsync(); }
 
-            var message = reader.ReadLine();
+        if (connectionVerified && lineaChat.Status == TaskStatus.RanToCompletion && lineaChat.Result != null) {
+
+            var message = lineaChat.Result;
+            lineaChat = null;
+
+            // The server's keep-alive PING is answered with PONG, or it drops the connection.
+            if (message.StartsWith("PING")) { writer.WriteLine("PONG" + message.Substring(4)); }
 
             if (message.Contains("PRIVMSG")) {
 

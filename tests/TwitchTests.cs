@@ -1,10 +1,13 @@
 // Twitch chat play (TwitchChat + Juego) through the chat server's stand-in on irc.twitch.tv:6697,
 // which needs what .ci/run sets up: the hosts entry and SSL_CERT_FILE trusting its certificate.
 using System;
+using System.Collections.Concurrent;
 using System.IO;
 using System.Linq;
 using System.Net.Security;
 using System.Net.Sockets;
+using System.Threading;
+using System.Threading.Tasks;
 using Servidores;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -13,8 +16,8 @@ using Xunit;
 
 public class TwitchTests : Prueba
 {
-    readonly Servidor servidor = Servidor.Iniciar(0, 6697,
-        Path.Combine(AppContext.BaseDirectory, "..", "..", "..", "..", "stubs", "Servidores", "certificado.pem"), new[] { "oauth:bueno" });
+    static readonly string certificado = Path.Combine(AppContext.BaseDirectory, "..", "..", "..", "..", "stubs", "Servidores", "certificado.pem");
+    Servidor servidor = Servidor.Iniciar(0, 6697, certificado, new[] { "oauth:bueno" });
 
     public override void Dispose()
     {
@@ -22,9 +25,10 @@ public class TwitchTests : Prueba
         base.Dispose();
     }
 
-    static void Conectar(string canal, string oauth)
+    static void Conectar(string canal, string oauth, float segundosAntes = 0f)
     {
         IniciarVerificado(1);
+        Motor.Esperar(segundosAntes);
         Programa.Comando("type inputChannel " + canal);
         Programa.Comando("type inputOauth " + oauth);
         Programa.Comando("click TwitchChat.BotonConnectTwitch");
@@ -82,6 +86,12 @@ public class TwitchTests : Prueba
         Assert.Equal(5, chat.chatBox.text.Split('\n', StringSplitOptions.RemoveEmptyEntries).Length);
         Assert.StartsWith("- VIEWER: !k\n- VIEWER: !k\n", chat.chatBox.text);
 
+        // Dos líneas que llegan juntas se leen las dos, aunque el socket ya no tenga más bytes.
+        escritor.Write("PRIVMSG #canal :uno\r\nPRIVMSG #canal :dos\r\n");
+        Thread.Sleep(500);
+        Motor.Esperar(1f);
+        Assert.EndsWith("- VIEWER: uno\n- VIEWER: dos\n", chat.chatBox.text);
+
         // El juego escribe en el canal: su color, la conexión y, a los 30 s del inicio, cómo se juega.
         Motor.Esperar(10f);
         string recibido = lector.ReadLine() + lector.ReadLine() + lector.ReadLine();
@@ -93,6 +103,42 @@ public class TwitchTests : Prueba
         chat.MostrarOcultarPanelScores();
         Assert.True(chat.panelViewersScore.gameObject.activeSelf);
         Assert.Equal(1, Registrado("AudioSource.Play: sonidoClick"));
+    }
+
+    [Fact]
+    public void TrasMasDe30sEnLosDatosSeExplicaComoJugarYElJuegoRespondeAlPing()
+    {
+        // El servidor manda PING cada segundo y cierra a quien no ha respondido al anterior.
+        servidor.Detener();
+        servidor = Servidor.Iniciar(0, 6697, certificado, new[] { "oauth:bueno" }, 1);
+        using var tcp = new TcpClient("irc.twitch.tv", 6697);
+        using var tls = new SslStream(tcp.GetStream());
+        tls.AuthenticateAsClient("irc.twitch.tv");
+        var lector = new StreamReader(tls);
+        var escritor = new StreamWriter(tls) { AutoFlush = true, NewLine = "\r\n" };
+        var recibido = new BlockingCollection<string>();
+        Task.Run(() =>
+        {
+            for (string linea; (linea = lector.ReadLine()) != null;)
+                lock (escritor)
+                    if (linea.StartsWith("PING")) escritor.WriteLine("PONG :tmi.twitch.tv"); else recibido.Add(linea);
+        });
+        lock (escritor)
+            escritor.Write("PASS oauth:bueno\r\nNICK viewer\r\nJOIN #canal\r\n");
+        string Recibir() => recibido.TryTake(out string linea, 5000) ? linea : "";
+        Assert.DoesNotContain("NOTICE", Recibir());
+
+        Conectar("canal", "oauth:bueno", 31f);
+        Assert.True(Motor.EsperarHasta(() => SceneManager.GetActiveScene().buildIndex == 2));
+        Motor.Esperar(0.5f, true);
+        Assert.Contains("PRIVMSG #canal :How to play:", Recibir() + Recibir());
+        Assert.Equal(0, Registrado("EXCEPTION"));
+
+        Motor.Esperar(3f, true);
+        var chat = GameObject.Find("TwitchChat").GetComponent<TwitchChat>();
+        lock (escritor)
+            escritor.WriteLine("PRIVMSG #canal :hola");
+        Assert.True(Motor.EsperarHasta(() => chat.chatBox.text.EndsWith("- VIEWER: hola\n")));
     }
 
     [Fact]

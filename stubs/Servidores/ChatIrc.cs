@@ -1,5 +1,6 @@
 // Stand-in for the live-stream chat server: IRC over TLS with token login, JOIN, PRIVMSG relay
-// to the other clients of the channel, and PING/PONG.
+// to the other clients of the channel, and PING/PONG both ways: every segundosPing seconds the server
+// sends a PING and drops a client that has not answered the previous one.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,17 +21,20 @@ namespace Servidores
             public TcpClient conexion;
             public StreamWriter escritor;
             public string nick;
+            public bool pingSinRespuesta;
             public readonly HashSet<string> canales = new HashSet<string>();
         }
 
         private TcpListener oyente;
         private X509Certificate2 certificado;
         private HashSet<string> tokens;
+        private int segundosPing;
         private readonly List<Cliente> clientes = new List<Cliente>();
 
-        public static ChatIrc Iniciar(int puerto, string rutaCertificado, IEnumerable<string> tokensValidos)
+        public static ChatIrc Iniciar(int puerto, string rutaCertificado, IEnumerable<string> tokensValidos, int segundosPing)
         {
             ChatIrc chat = new ChatIrc();
+            chat.segundosPing = segundosPing;
             chat.certificado = CargarCertificado(rutaCertificado);
             chat.tokens = new HashSet<string>(tokensValidos);
             chat.oyente = new TcpListener(IPAddress.Loopback, puerto);
@@ -117,10 +121,15 @@ namespace Servidores
                             clientes.Add(cliente);
                         }
                         Enviar(cliente, ":tmi.twitch.tv 001 " + cliente.nick + " :Welcome, GLHF!");
+                        _ = Task.Run(() => Sondear(cliente));
                     }
                     else if (orden == "PING")
                     {
                         Enviar(cliente, "PONG " + resto);
+                    }
+                    else if (orden == "PONG")
+                    {
+                        cliente.pingSinRespuesta = false;
                     }
                     else if (cliente.nick == null)
                     {
@@ -159,6 +168,28 @@ namespace Servidores
             {
             }
             conexion.Close();
+        }
+
+        private async Task Sondear(Cliente cliente)
+        {
+            try
+            {
+                while (true)
+                {
+                    await Task.Delay(TimeSpan.FromSeconds(segundosPing));
+                    if (cliente.pingSinRespuesta)
+                    {
+                        cliente.conexion.Close();
+                        return;
+                    }
+                    cliente.pingSinRespuesta = true;
+                    Enviar(cliente, "PING :tmi.twitch.tv");
+                }
+            }
+            catch (Exception)
+            {
+                // The connection is already closed.
+            }
         }
 
         // resto: "#canal :texto"

@@ -6,6 +6,7 @@
 //                                             F with extension .key); default certificado.pem beside
 //                                             this project (made by certificado.sh)
 //   --tokens A,B     TWITCH_TOKENS            accepted PASS tokens (default oauth:prueba)
+//   --ping N         SERVIDORES_PING          seconds between the chat server's PINGs (default 300)
 // Runs until Ctrl+C or SIGTERM.
 using System;
 using System.IO;
@@ -23,8 +24,9 @@ namespace Servidores
             string certificado = Ajuste(args, "--certificado", "SERVIDORES_CERTIFICADO",
                 Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "..", "..", "..", "certificado.pem")));
             string[] tokens = Ajuste(args, "--tokens", "TWITCH_TOKENS", "oauth:prueba").Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+            int segundosPing = int.Parse(Ajuste(args, "--ping", "SERVIDORES_PING", "300"));
 
-            Servidor servidor = Servidor.Iniciar(puertoWeb, puertoIrc, certificado, tokens);
+            Servidor servidor = Servidor.Iniciar(puertoWeb, puertoIrc, certificado, tokens, segundosPing);
             Console.WriteLine("Web: http://127.0.0.1:" + servidor.PuertoWeb + "/" + (puertoIrc != 0 ? "  IRC: 127.0.0.1:" + puertoIrc : ""));
 
             ManualResetEventSlim fin = new ManualResetEventSlim();

@@ -19,7 +19,7 @@ namespace Servidores
 
         public int PuertoWeb { get; private set; }
 
-        public static Servidor Iniciar(int puertoWeb, int puertoIrc, string certificadoPfxOPem, IEnumerable<string> tokensValidos)
+        public static Servidor Iniciar(int puertoWeb, int puertoIrc, string certificadoPfxOPem, IEnumerable<string> tokensValidos, int segundosPing = 300)
         {
             Servidor servidor = new Servidor();
             if (puertoWeb == 0)
@@ -35,7 +35,7 @@ namespace Servidores
             Task.Run(servidor.Escuchar);
             if (puertoIrc != 0)
             {
-                servidor.chat = ChatIrc.Iniciar(puertoIrc, certificadoPfxOPem, tokensValidos);
+                servidor.chat = ChatIrc.Iniciar(puertoIrc, certificadoPfxOPem, tokensValidos, segundosPing);
             }
             return servidor;
         }
