@@ -90,6 +90,8 @@ public class HighScores : MonoBehaviour
 
             StartCoroutine("DownloadHighscoreFromDatabase");
         }
+
+        www.Dispose();
     }
 
     public void DownloadHighscores()
@@ -118,6 +120,8 @@ public class HighScores : MonoBehaviour
             highscoresDisplay.OnHighscoresDownloaded(highscoresList);
             scoresYaDescargadas = true;
         }
+
+        www.Dispose();
     }
 
     void FormatHightscores(string textStream)

@@ -54,6 +54,7 @@ public class PurchaseScript : MonoBehaviour
 
     public void Boton500Pistas()
     {
+        if (!isInitialized) return;
         InAppPurchasing.Purchase("500 hints");
        
     }

@@ -88,6 +88,7 @@ public class TemporizadorPistas : MonoBehaviour {
                 yield return www.SendWebRequest();
 
                 string givenDateStr = www.GetResponseHeader("date");
+                www.Dispose();
 
                 if (givenDateStr != null) {
                     // Parses the HTTP Date header with invariant culture and keeps it in UTC.
@@ -121,6 +122,7 @@ public class TemporizadorPistas : MonoBehaviour {
 			yield return www.SendWebRequest ();
 
 			string givenDateStr = www.GetResponseHeader ("date");
+			www.Dispose ();
 
 			if (givenDateStr != null) {
 				netDateTime = DateTime.ParseExact (givenDateStr, "ddd, dd MMM yyyy HH:mm:ss 'GMT'", System.Globalization.CultureInfo.InvariantCulture.DateTimeFormat, System.Globalization.DateTimeStyles.AssumeUniversal | System.Globalization.DateTimeStyles.AdjustToUniversal);

@@ -54,7 +54,7 @@ namespace UnityEngine.Networking
         public override float progress => isDone ? 1f : 0f;
     }
 
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         static readonly HttpClient cliente = new HttpClient(new HttpClientHandler { UseProxy = false, AllowAutoRedirect = false }) { Timeout = TimeSpan.FromSeconds(10) };
 
@@ -105,6 +105,8 @@ namespace UnityEngine.Networking
                 error = e.Message;
             }
         }
+
+        public void Dispose() => respuesta?.Dispose();
 
         public string GetResponseHeader(string name)
         {
