@@ -59,7 +59,7 @@ public class TwitchChat : MonoBehaviour {
 
         canvasTwitch.enabled = false;
 
-        StartCoroutine("SendPong");
+        StartCoroutine("SendHowToPlay");
         // The object survives scene loads, which is why Update finds Juego later.
         DontDestroyOnLoad(this.gameObject);
     }
@@ -105,7 +105,7 @@ public class TwitchChat : MonoBehaviour {
     /// Posts the how-to-play text 30 s after start, or once the login is verified if that comes
     /// later, and every 300 s after that.
     /// </summary>
-    IEnumerator SendPong() {
+    IEnumerator SendHowToPlay() {
         yield return new WaitForSeconds(30f);
         while (!connectionVerified) { yield return null; }
         while (true) {
