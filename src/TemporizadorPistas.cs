@@ -35,16 +35,16 @@ public class TemporizadorPistas : MonoBehaviour {
         StartCoroutine("LocalTimer");
     }
 
-	void OnApplicationFocus(bool pauseStatus){
+	void OnApplicationFocus(bool hasFocus){
 		// A default DateTime has year 1, so the year check means the network time was fetched at
 		// least once. On regaining focus, the real seconds spent away are added, then the time is
 		// refreshed from the network.
-		if (pauseStatus && netDateTime.Year >= 2017 && horaSalida > 0) {
+		if (hasFocus && netDateTime.Year >= 2017 && horaSalida > 0) {
 			netDateTime = netDateTime.AddSeconds( Time.realtimeSinceStartup - horaSalida ); //Agregamos segundos al tiempo inicial
 			horaSalida = 0f;
 			StopCoroutine("ForceTimerUpdate");
 			StartCoroutine("ForceTimerUpdate", false);
-		} else if(!pauseStatus && netDateTime.Year >= 2017) {
+		} else if(!hasFocus && netDateTime.Year >= 2017) {
 			// Losing focus records the moment so the time away can be added back later.
 			horaSalida = Time.realtimeSinceStartup;
 		}
