@@ -27,21 +27,21 @@ public class HighScores : MonoBehaviour
 
     string GetStartDate()
     {
-        string stringCatching = PlayerPrefs.GetInt("diaDeInicioNum", 20000101).ToString();
+        string fechaDeInicio = PlayerPrefs.GetInt("diaDeInicioNum", 20000101).ToString();
 
-        if (stringCatching.Length < 8)
-            stringCatching = "20000101";
+        if (fechaDeInicio.Length < 8)
+            fechaDeInicio = "20000101";
 
-        stringCatching = stringCatching.Insert(4, "/").Insert(7, "/");
+        fechaDeInicio = fechaDeInicio.Insert(4, "/").Insert(7, "/");
 
         string horaYMinuto = PlayerPrefs.GetString("horaDeInicioNum", "");
 
         if (horaYMinuto.Length > 0)
         {
-            stringCatching = stringCatching + " - " + horaYMinuto;
+            fechaDeInicio = fechaDeInicio + " - " + horaYMinuto;
         }
 
-        return stringCatching;
+        return fechaDeInicio;
     }
 
     public IEnumerator UploadNewHighscore(string username, int score)
@@ -116,7 +116,7 @@ public class HighScores : MonoBehaviour
         }
         else
         {
-            FormatHightscores(www.downloadHandler.text);
+            FormatHighscores(www.downloadHandler.text);
             highscoresDisplay.OnHighscoresDownloaded(highscoresList);
             scoresYaDescargadas = true;
         }
@@ -124,7 +124,7 @@ public class HighScores : MonoBehaviour
         www.Dispose();
     }
 
-    void FormatHightscores(string textStream)
+    void FormatHighscores(string textStream)
     {
         string[] entries = textStream.Split(new char[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries);
 
