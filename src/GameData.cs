@@ -622,9 +622,6 @@ public class GameData : MonoBehaviour
         botonDobleClaimPrize = "DOUBLE PRIX";
 
 
-        // Sets the same value already assigned above, so removing either line changes nothing.
-        pistasString = "INDICES";
-
         textBigHint.text = "INDICE";
         textBigHintDesc.text = "DÉBLOQUER DESCRIPTION";
         textDescriptionHint.text = "DÉBLOQUER DESCRIPTION";
