@@ -5,7 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.IO.Compression;
+using SkiaSharp;
 using UnityEngine;
 
 namespace EasyMobile
@@ -84,56 +84,15 @@ namespace EasyMobile
         {
             Directory.CreateDirectory(Application.persistentDataPath);
             string ruta = Path.Combine(Application.persistentDataPath, filename + ".png");
-            File.WriteAllBytes(ruta, PngEnBlanco(width, height));
+            using (var imagen = new SKBitmap(width, height))
+            {
+                imagen.Erase(SKColors.White);
+                using (var png = imagen.Encode(SKEncodedImageFormat.Png, 100))
+                    File.WriteAllBytes(ruta, png.ToArray());
+            }
             return ruta;
         }
 
         public static void ShareImage(string imagePath, string message, string subject = "") => Debug.Log("Sharing.ShareImage: " + imagePath + " \"" + message + "\"");
-
-        // Un PNG blanco en escala de grises: cabecera IHDR, filas comprimidas con zlib y fin.
-        static byte[] PngEnBlanco(int ancho, int alto)
-        {
-            var filas = new MemoryStream();
-            using (var z = new ZLibStream(filas, CompressionLevel.Fastest, true))
-            {
-                var fila = new byte[ancho + 1];
-                Array.Fill(fila, (byte)255, 1, ancho);
-                for (int i = 0; i < alto; i++)
-                    z.Write(fila);
-            }
-            var png = new MemoryStream();
-            png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
-            var cabecera = new byte[13];
-            EscribirEntero(cabecera, 0, ancho);
-            EscribirEntero(cabecera, 4, alto);
-            cabecera[8] = 8;
-            Bloque(png, "IHDR", cabecera);
-            Bloque(png, "IDAT", filas.ToArray());
-            Bloque(png, "IEND", new byte[0]);
-            return png.ToArray();
-        }
-
-        static void Bloque(Stream salida, string tipo, byte[] datos)
-        {
-            var bloque = new byte[datos.Length + 12];
-            EscribirEntero(bloque, 0, datos.Length);
-            System.Text.Encoding.ASCII.GetBytes(tipo).CopyTo(bloque, 4);
-            datos.CopyTo(bloque, 8);
-            uint crc = 0xFFFFFFFF;
-            for (int i = 4; i < bloque.Length - 4; i++)
-            {
-                crc ^= bloque[i];
-                for (int k = 0; k < 8; k++)
-                    crc = (crc >> 1) ^ (0xEDB88320 & (uint)-(int)(crc & 1));
-            }
-            EscribirEntero(bloque, bloque.Length - 4, (int)~crc);
-            salida.Write(bloque);
-        }
-
-        static void EscribirEntero(byte[] destino, int posicion, int valor)
-        {
-            for (int i = 0; i < 4; i++)
-                destino[posicion + i] = (byte)(valor >> (24 - 8 * i));
-        }
     }
 }
