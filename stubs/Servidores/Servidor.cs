@@ -2,12 +2,14 @@
 // time source (any other GET answers with a Date header). Also starts the chat server stand-in.
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
+using System.Web;
 
 namespace Servidores
 {
@@ -80,13 +82,14 @@ namespace Servidores
                 }
                 else if (ruta == "/databases/MQG/UploadScore.php" && peticion.HttpMethod == "POST")
                 {
-                    Dictionary<string, string> campos = LeerFormulario(peticion);
-                    string nombre;
+                    NameValueCollection campos;
+                    using (StreamReader lector = new StreamReader(peticion.InputStream, Encoding.UTF8))
+                    {
+                        campos = HttpUtility.ParseQueryString(lector.ReadToEnd());
+                    }
+                    string nombre = campos["usernamePost"];
                     int minutos;
-                    campos.TryGetValue("usernamePost", out nombre);
-                    string textoMinutos;
-                    campos.TryGetValue("minutesPost", out textoMinutos);
-                    if (nombre == null || !int.TryParse(textoMinutos, out minutos))
+                    if (nombre == null || !int.TryParse(campos["minutesPost"], out minutos))
                     {
                         respuesta.StatusCode = 400;
                         texto = "Bad minutesPost";
@@ -128,23 +131,6 @@ namespace Servidores
                 Console.Error.WriteLine("HTTP " + ruta + ": " + error.Message);
                 respuesta.Abort();
             }
-        }
-
-        private static Dictionary<string, string> LeerFormulario(HttpListenerRequest peticion)
-        {
-            string cuerpo;
-            using (StreamReader lector = new StreamReader(peticion.InputStream, Encoding.UTF8))
-            {
-                cuerpo = lector.ReadToEnd();
-            }
-            Dictionary<string, string> campos = new Dictionary<string, string>();
-            foreach (string par in cuerpo.Split('&', StringSplitOptions.RemoveEmptyEntries))
-            {
-                int igual = par.IndexOf('=');
-                string clave = WebUtility.UrlDecode(igual < 0 ? par : par.Substring(0, igual));
-                campos[clave] = igual < 0 ? "" : WebUtility.UrlDecode(par.Substring(igual + 1));
-            }
-            return campos;
         }
     }
 }
