@@ -1,5 +1,5 @@
 // The example: starts the game at scene 0 (the login) and reads typed commands, one a line, until the
-// end of input or until the game quits. Run(reader, firstScene) is the same loop for a test or a try
+// end of input or until the game quits. Ejecutar(reader, firstScene) is the same loop for a test or a try
 // that begins behind the licence check at scene 1 or 3.
 using System;
 using System.Globalization;
